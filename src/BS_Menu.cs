@@ -93,13 +93,6 @@ public class BS_Menu : MonoBehaviour
 	{
 		StarsStringSet();
 		Obj = this;
-		// Writes 15 into the unlocked-level key of the first five worlds and sets five unlocked
-		// worlds on every launch, overriding saved progress.
-		for (int i = 0; i < 5; i++)
-		{
-			PlayerPrefs.SetInt(StoreManager.LevelsData[i], 15);
-		}
-		PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wa_Unlocked, 5);
 	}
 
 	void Start()
