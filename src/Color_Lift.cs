@@ -20,9 +20,9 @@ public class Color_Lift : MonoBehaviour
 
 	public void MoveObject()
 	{
-		// isTriggered is never set to true, so each call starts the move again.
 		if (!isTriggered)
 		{
+			isTriggered = true;
 			iTween.MoveTo(gameObject, iTween.Hash(Posi, EndVal, "time", time, "delay", delay,
 				 "islocal", true, "easetype", iTween.EaseType.linear
 			));
