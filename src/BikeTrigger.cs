@@ -51,10 +51,8 @@ public class BikeTrigger : MonoBehaviour
 						{
 							Anim.SetBool("save", true);
 						}
+						GameObject SaveEffect = (GameObject)Instantiate(GameManager.instance.SavePointEffect, Anim.gameObject.transform.position + new Vector3(0, 1, 3), Quaternion.identity);
 					}
-					// Uses Anim's position, so a save point needs Anim assigned even though the
-					// lines above check it for null.
-					GameObject SaveEffect = (GameObject)Instantiate(GameManager.instance.SavePointEffect, Anim.gameObject.transform.position + new Vector3(0, 1, 3), Quaternion.identity);
 				}
 			}
 			else if (Type == triggerType.isStar)
@@ -101,8 +99,8 @@ public class BikeTrigger : MonoBehaviour
 						{
 							Anim.SetBool("save", true);
 						}
+						GameObject SaveEffect = (GameObject)Instantiate(GameManager.instance.SavePointEffect, Anim.gameObject.transform.position + new Vector3(0, 1, 3), Quaternion.identity);
 					}
-					GameObject SaveEffect = (GameObject)Instantiate(GameManager.instance.SavePointEffect, Anim.gameObject.transform.position + new Vector3(0, 1, 3), Quaternion.identity);
 				}
 			}
 			else if (Type == triggerType.isStar)
