@@ -475,8 +475,24 @@ public class BS_Menu : MonoBehaviour
 		}
 		print("-- After Updating Status " + BackNavController.pageNavigationStr);
 	}
+	/// <summary>
+	/// The back key steps back one page: upgrade page, level picker, world picker, menu.
+	/// </summary>
 	void checkBack()
 	{
+		if (Upgrade_Stage.activeSelf)
+		{
+			ShowLevels();
+		}
+		else if (All_Levels.activeSelf)
+		{
+			ShowWorlds();
+		}
+		else if (All_Worlds.activeSelf)
+		{
+			ShowMenu();
+			MenuReff.Open(0);
+		}
 	}
 	int temp;
 	int StarInd;
