@@ -205,6 +205,8 @@ public static class Host
 			{
 				Make(child, level);
 			}
+			// The lock stands locked, turned about z, as the picker turns it.
+			level.transform.GetChild(0).eulerAngles = new Vector3(0, 0, 180);
 		}
 
 		GameObject worlds = Make("All_Worlds");
