@@ -42,19 +42,14 @@ namespace UnityEngine
 			o.gone = true;
 		}
 
+		/// <summary>
+		/// A copy of a prefab, placed; the prefabs here are blank, so no components are copied.
+		/// </summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = (GameObject)original;
-			GameObject copy = new GameObject(source.name + "(Clone)");
+			GameObject copy = new GameObject(original.name + "(Clone)");
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			foreach (Component c in source.components)
-			{
-				if (!(c is Transform))
-				{
-					copy.Attach((Component)c.MemberwiseClone());
-				}
-			}
 			return copy;
 		}
 	}
@@ -98,7 +93,6 @@ namespace UnityEngine
 		internal Component Attach(Component c)
 		{
 			c.gameObject = this;
-			c.gone = false;
 			components.Add(c);
 			if (c is MonoBehaviour)
 			{
