@@ -213,9 +213,8 @@ public class JobTests
 	[Fact]
 	public void WaterShrinksEveryTwentyFrames()
 	{
-		ParticleEmitter water = null;
 		Run("load Menu", "wait 0.0167");
-		water = O("Water_heavy").GetComponent<ParticleEmitter>();
+		ParticleEmitter water = O("Water_heavy").GetComponent<ParticleEmitter>();
 		Assert.Equal(13.8, water.maxSize, 3);
 		Run("wait 0.3334");
 		Assert.Equal(12.6, water.maxSize, 3);
