@@ -97,10 +97,7 @@ namespace UnityEngine
 			if (c is MonoBehaviour)
 			{
 				Engine.behaviours.Add((MonoBehaviour)c);
-				if (activeInHierarchy)
-				{
-					((MonoBehaviour)c).Wake();
-				}
+				((MonoBehaviour)c).Wake();
 			}
 			return c;
 		}
