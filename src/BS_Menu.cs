@@ -38,11 +38,11 @@ public class BS_Menu : MonoBehaviour
 	private bool isLevelSelection;
 	private bool isWorldSelection;
 	private bool onpress;
-	private float ydiff;//y difference
+	private float xdiff;//x difference
 
 	private float ParticleSize = 15;
 
-	private float inity;
+	private float initx;
 	public float MinVal;
 
 	[HideInInspector]
@@ -396,7 +396,7 @@ public class BS_Menu : MonoBehaviour
 			if (Input.GetMouseButtonDown(0))
 			{
 				onpress = true;
-				inity = Input.mousePosition.x;
+				initx = Input.mousePosition.x;
 			}
 
 			if (Input.GetMouseButtonUp(0))
@@ -408,9 +408,9 @@ public class BS_Menu : MonoBehaviour
 			// 0.7.
 			if (onpress)
 			{
-				ydiff = Input.mousePosition.x - inity;
-				inity = Input.mousePosition.x;
-				offset = ydiff *0.035f;
+				xdiff = Input.mousePosition.x - initx;
+				initx = Input.mousePosition.x;
+				offset = xdiff *0.035f;
 			}
 			else
 			{
