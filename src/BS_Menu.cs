@@ -441,7 +441,7 @@ public class BS_Menu : MonoBehaviour
 	{
 		for (int i = 0; i < StoreManager.LevelStarsData.Length; i++)
 		{
-			string temp = string.Empty;
+			string paddedStars = string.Empty;
 			char[] StarsChar = PlayerPrefs.GetString(StoreManager.LevelStarsData[i], string.Empty).ToCharArray();
 			if (BS_Menu.totallevels > StarsChar.Length)
 			{
@@ -449,14 +449,14 @@ public class BS_Menu : MonoBehaviour
 				{
 					if (n < StarsChar.Length)
 					{
-						temp += StarsChar[n];
+						paddedStars += StarsChar[n];
 					}
 					else
 					{
-						temp += '0';
+						paddedStars += '0';
 					}
 				}
-				PlayerPrefs.SetString(StoreManager.LevelStarsData[i], temp);
+				PlayerPrefs.SetString(StoreManager.LevelStarsData[i], paddedStars);
 			}
 		}
 	}
@@ -494,7 +494,7 @@ public class BS_Menu : MonoBehaviour
 			MenuReff.Open(0);
 		}
 	}
-	int temp;
+	int worldStars;
 	int StarInd;
 	public int[]  TotalaStarCount = new int[5];
 	int LvNo = 15;
@@ -510,7 +510,7 @@ public class BS_Menu : MonoBehaviour
 		for (int i = 0; i < WdNo; i++)
 		{
 			char[] dataStr = PlayerPrefs.GetString(StoreManager.LevelStarsData[i]).ToCharArray();
-			temp = 0;
+			worldStars = 0;
 			Obj.TotalaStarCount[i] = 0;
 			for (int j = 0; j < LvNo; j++)
 			{
@@ -530,9 +530,9 @@ public class BS_Menu : MonoBehaviour
 				{
 					StarCount = 0;
 				}
-				temp += StarCount;
+				worldStars += StarCount;
 			}
-			TotalaStarCount[i] += temp;
+			TotalaStarCount[i] += worldStars;
 		}
 	}
 }
