@@ -358,17 +358,17 @@ public class BS_Menu : MonoBehaviour
 		LoadLevel[] lvls = All_Levels.GetComponentsInChildren<LoadLevel>();
 		for (int i = 0; i < lvls.Length; i++)
 		{
-			lvls[i].GetComponent<LoadLevel>().CheckLocks();
+			lvls[i].CheckLocks();
 		}
 	}
 	void CheckWorld()
 	{
 		CheckWolrdLock();
-		selectingWorld[] lvls = All_Worlds.GetComponentsInChildren<selectingWorld>();
-		for (int i = 0; i < lvls.Length; i++)
+		selectingWorld[] worlds = All_Worlds.GetComponentsInChildren<selectingWorld>();
+		for (int i = 0; i < worlds.Length; i++)
 		{
-			lvls[i].GetComponent<selectingWorld>().ShowStarsCount();
-			lvls[i].GetComponent<selectingWorld>().CheckLocks();
+			worlds[i].ShowStarsCount();
+			worlds[i].CheckLocks();
 		}		
 	}
 
@@ -467,7 +467,7 @@ public class BS_Menu : MonoBehaviour
 	{
 		print("-- UpdatePageStatus " + BackNavController.pageNavigationStr);
 		BackNavController.backfunctionEvent += checkBack;
-		if (!BackNavController.pageNavigationStr.Contains("" + name))
+		if (!BackNavController.pageNavigationStr.Contains(name))
 		{
 			BackNavController.pageNavigationStr = BackNavController.pageNavigationStr + "_" + name;
 			BackNavController.Instance.Checklist(gameObject);
