@@ -53,23 +53,23 @@ public class LoadLevel : MonoBehaviour
 			isLocked = true;
 
 		}
-		GameObject temp = transform.FindChild("Lock_N_Unlock").gameObject;
+		GameObject lockIcon = transform.FindChild("Lock_N_Unlock").gameObject;
 		if (!isLocked)
 		{
 			// Only the newly unlocked level turns its lock over with an animation, on return after
 			// a level is finished, and only while fewer than 15 levels are open.
 			if (BS_Menu.isNextLevelClicked && clevel != 1 && clevel == PlayerPrefs.GetInt(StoreManager.LevelsData[SelectWorld_BM.selectedWorld-1]) && PlayerPrefs.GetInt(StoreManager.LevelsData[SelectWorld_BM.selectedWorld - 1]) < 15)
 			{
-				iTween.RotateTo(temp, iTween.Hash("x",180,"time", 1,"delay", 1, "islocal", true));
+				iTween.RotateTo(lockIcon, iTween.Hash("x",180,"time", 1,"delay", 1, "islocal", true));
 			}
 			else
 			{
-				temp.transform.localRotation = new Quaternion(0,180f,0,0);
+				lockIcon.transform.localRotation = new Quaternion(0,180f,0,0);
 			}
 		}
 		else
 		{
-			temp.transform.localRotation = new Quaternion(0,0,180f,0);
+			lockIcon.transform.localRotation = new Quaternion(0,0,180f,0);
 		}
 	}
 
@@ -144,8 +144,8 @@ public class LoadLevel : MonoBehaviour
 			}
 			else
 			{
-				int xx = clevel - 1;
-				if (StarsChar[xx] == '1')
+				int levelIndex = clevel - 1;
+				if (StarsChar[levelIndex] == '1')
 				{
 					if (transform.GetChild(i).name == "Star1")
 					{
@@ -161,7 +161,7 @@ public class LoadLevel : MonoBehaviour
 					}
 					StarCount = 1;
 				}
-				else if (StarsChar[xx] == '2')
+				else if (StarsChar[levelIndex] == '2')
 				{
 					if (transform.GetChild(i).name == "Star1")
 					{
@@ -177,7 +177,7 @@ public class LoadLevel : MonoBehaviour
 					}
 					StarCount = 2;
 				}
-				else if (StarsChar[xx] == '3')
+				else if (StarsChar[levelIndex] == '3')
 				{
 					if (transform.GetChild(i).name == "Star1")
 					{
