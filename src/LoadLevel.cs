@@ -58,7 +58,7 @@ public class LoadLevel : MonoBehaviour
 		{
 			// Only the newly unlocked level turns its lock over with an animation, on return after
 			// a level is finished, and only while fewer than 15 levels are open.
-			if (BS_Menu.isNextLevelClicked && clevel != 1 && clevel == PlayerPrefs.GetInt(StoreManager.LevelsData[SelectWorld_BM.selectedWorld-1]) && PlayerPrefs.GetInt(StoreManager.LevelsData[SelectWorld_BM.selectedWorld - 1]) < 15)
+			if (BS_Menu.isNextLevelClicked && clevel != 1 && clevel == PlayerPrefs.GetInt(StoreManager.LevelsData[SelectWorld_BM.selectedWorld-1]) && PlayerPrefs.GetInt(StoreManager.LevelsData[SelectWorld_BM.selectedWorld - 1]) < BS_Menu.totallevels)
 			{
 				iTween.RotateTo(lockIcon, iTween.Hash("x",180,"time", 1,"delay", 1, "islocal", true));
 			}
