@@ -51,7 +51,7 @@ public class BikeTrigger : MonoBehaviour
 						{
 							Anim.SetBool("save", true);
 						}
-						GameObject SaveEffect = (GameObject)Instantiate(GameManager.instance.SavePointEffect, Anim.gameObject.transform.position + new Vector3(0, 1, 3), Quaternion.identity);
+						Instantiate(GameManager.instance.SavePointEffect, Anim.gameObject.transform.position + new Vector3(0, 1, 3), Quaternion.identity);
 					}
 				}
 			}
@@ -99,7 +99,7 @@ public class BikeTrigger : MonoBehaviour
 						{
 							Anim.SetBool("save", true);
 						}
-						GameObject SaveEffect = (GameObject)Instantiate(GameManager.instance.SavePointEffect, Anim.gameObject.transform.position + new Vector3(0, 1, 3), Quaternion.identity);
+						Instantiate(GameManager.instance.SavePointEffect, Anim.gameObject.transform.position + new Vector3(0, 1, 3), Quaternion.identity);
 					}
 				}
 			}
