@@ -6,11 +6,11 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job through the host's scenes and typed commands, then the rules the jobs rest on.
+/// What the scripts do, through the host's scenes and typed commands, then the rules they rest on.
 /// </summary>
-public class JobTests
+public class ScriptTests
 {
-	public JobTests()
+	public ScriptTests()
 	{
 		PlayerPrefs.DeleteAll();
 		BS_Menu.isFromNextscene = false;
