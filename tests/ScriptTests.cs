@@ -37,29 +37,29 @@ public class ScriptTests
 		Run("load Menu", "wait 0.1");
 	}
 
-	static GameObject O(string name)
+	static GameObject Find(string name)
 	{
 		return Host.Find(name);
 	}
 
 	static bool Shown(string name)
 	{
-		return O(name).activeInHierarchy;
+		return Find(name).activeInHierarchy;
 	}
 
 	static string At(string name)
 	{
-		return O(name).transform.position.ToString();
+		return Find(name).transform.position.ToString();
 	}
 
 	static string Text(string name)
 	{
-		return O(name).GetComponent<TextMesh>().text;
+		return Find(name).GetComponent<TextMesh>().text;
 	}
 
 	static GameObject Child(string name, string child)
 	{
-		return O(name).transform.FindChild(child).gameObject;
+		return Find(name).transform.FindChild(child).gameObject;
 	}
 
 	static string Angles(Quaternion rotation)
@@ -76,7 +76,7 @@ public class ScriptTests
 
 	static SoundManager Sound()
 	{
-		return O("SoundManager").GetComponent<SoundManager>();
+		return Find("SoundManager").GetComponent<SoundManager>();
 	}
 
 	[Fact]
@@ -87,11 +87,11 @@ public class ScriptTests
 		Run("wait 2");
 		Assert.Equal(At("Bike_Cam_pos3"), At("Camera"));
 		Run("wait 2");
-		Assert.Equal(O("MenuPosi").transform.rotation, O("Camera").transform.rotation);
+		Assert.Equal(Find("MenuPosi").transform.rotation, Find("Camera").transform.rotation);
 		Assert.True(Shown("playBtn") && Shown("MainPage") && Shown("Menu_Bike") && !Shown("Anim_bike"));
 		Run("wait 6");
 		Assert.Equal(At("MenuPosi"), At("Camera"));
-		Assert.Equal(60, O("Camera").GetComponent<Camera>().fieldOfView);
+		Assert.Equal(60, Find("Camera").GetComponent<Camera>().fieldOfView);
 		Assert.Equal(1, PlayerPrefs.GetInt(StoreManager.LevelsData[4]));
 	}
 
@@ -128,7 +128,7 @@ public class ScriptTests
 		Menu("stars 1 333333333333333");
 		Run("click playBtn", "press World_2 300", "move 250", "move 200", "release", "wait 0.3");
 		Assert.Equal(2, SwipeControl.mee.currentValue);
-		Assert.Equal(-20, O("All_Worlds").transform.position.x);
+		Assert.Equal(-20, Find("All_Worlds").transform.position.x);
 		Assert.True(Shown("All_Worlds"));
 		Run("press World_3 200", "move 260", "release");
 		Assert.Equal(1, SwipeControl.mee.currentValue);
@@ -141,7 +141,7 @@ public class ScriptTests
 		Run("click playBtn", "click World_2", "wait 0.3");
 		Assert.Equal(2, SelectWorld_BM.selectedWorld);
 		Assert.True(Shown("LevelPage") && !Shown("All_Worlds"));
-		Assert.Equal(Angles(Quaternion.Euler(5.3f, 312.25f, 184.9f)), Angles(O("All_Levels").transform.rotation));
+		Assert.Equal(Angles(Quaternion.Euler(5.3f, 312.25f, 184.9f)), Angles(Find("All_Levels").transform.rotation));
 		for (int level = 1; level <= 4; level++)
 		{
 			for (int star = 1; star <= 3; star++)
@@ -160,11 +160,11 @@ public class ScriptTests
 	{
 		Menu("unlocked 1 3");
 		Run("click playBtn", "click World_1", "wait 0.3", "press Level_3 100");
-		Quaternion ring = O("All_Levels").transform.rotation;
+		Quaternion ring = Find("All_Levels").transform.rotation;
 		Run("move 120");
-		Assert.Equal(Angles(ring * Quaternion.Euler(0, 0.7f, 0)), Angles(O("All_Levels").transform.rotation));
+		Assert.Equal(Angles(ring * Quaternion.Euler(0, 0.7f, 0)), Angles(Find("All_Levels").transform.rotation));
 		Run("release");
-		Assert.Equal(Angles(ring * Quaternion.Euler(0, 0.7f + 0.665f, 0)), Angles(O("All_Levels").transform.rotation));
+		Assert.Equal(Angles(ring * Quaternion.Euler(0, 0.7f + 0.665f, 0)), Angles(Find("All_Levels").transform.rotation));
 		Run("wait 0.3");
 		Assert.False(Shown("Upgrade_Stage"));
 	}
@@ -180,8 +180,8 @@ public class ScriptTests
 		Assert.Equal(3, GameController.RateLevelNo);
 		Assert.Equal(2, LevelsManager.levelToLoad);
 		Assert.Equal(At("UPCamPosi"), At("Camera"));
-		Assert.Equal(30, O("Camera").GetComponent<Camera>().fieldOfView);
-		Assert.True(O("Camera").GetComponent<CameraFilterPack_Blur_BlurHole>().enabled);
+		Assert.Equal(30, Find("Camera").GetComponent<Camera>().fieldOfView);
+		Assert.True(Find("Camera").GetComponent<CameraFilterPack_Blur_BlurHole>().enabled);
 	}
 
 	[Fact]
@@ -214,7 +214,7 @@ public class ScriptTests
 	public void WaterShrinksEveryTwentyFrames()
 	{
 		Run("load Menu", "wait 0.0167");
-		ParticleEmitter water = O("Water_heavy").GetComponent<ParticleEmitter>();
+		ParticleEmitter water = Find("Water_heavy").GetComponent<ParticleEmitter>();
 		Assert.Equal(13.8, water.maxSize, 3);
 		Run("wait 0.3334");
 		Assert.Equal(12.6, water.maxSize, 3);
@@ -275,11 +275,11 @@ public class ScriptTests
 		Assert.True(!Shown("HELP") && Shown("HelpPage"));
 		Run("touch SavePoint BikeCollisionBody");
 		Assert.Equal(30, GameController.savepoint.x);
-		Assert.True(SoundHandler.instance.Source.isPlaying && O("SavePoint").GetComponent<Animator>().GetBool("save"));
+		Assert.True(SoundHandler.instance.Source.isPlaying && Find("SavePoint").GetComponent<Animator>().GetBool("save"));
 		Assert.Equal("(30.0, 1.0, 3.0)", At("SaveEffect(Clone)"));
 		Run("touch StarTrigger_1 BikeCollisionBody");
 		Assert.Equal(1, GameController.starsCollected);
-		Assert.Throws<ArgumentException>(() => O("Star_1"));
+		Assert.Throws<ArgumentException>(() => Find("Star_1"));
 	}
 
 	[Fact]
@@ -301,34 +301,34 @@ public class ScriptTests
 		Run("touch SavePoint BikeCollisionBody");
 		Assert.Equal(0, GameController.savepoint.x);
 		Menu_BikeMaster.IsMultiPlayer = false;
-		O("SavePoint").GetComponent<BikeTrigger>().Anim = null;
+		Find("SavePoint").GetComponent<BikeTrigger>().Anim = null;
 		Run("touch SavePoint BikeCollisionBody", "touch SavePoint body trigger");
 		Assert.Equal(30, GameController.savepoint.x);
-		Assert.Throws<ArgumentException>(() => O("SaveEffect(Clone)"));
+		Assert.Throws<ArgumentException>(() => Find("SaveEffect(Clone)"));
 	}
 
 	[Fact]
 	public void LiftsMoveToEndValOnce()
 	{
 		Run("load Level", "touch Lift coll_front_wheel", "wait 1.5", "touch Lift coll_rear_wheel", "wait 1.5");
-		Assert.Equal(5, O("Lift").transform.position.y, 3);
+		Assert.Equal(5, Find("Lift").transform.position.y, 3);
 		Run("touch Lift_Switch coll_front_wheel", "wait 1.5", "touch Lift_Switch coll_rear_wheel", "wait 1.5");
-		Assert.Equal(5, O("Lift_2").transform.position.y, 3);
-		Assert.Equal(0, O("Lift_Switch").transform.position.y);
+		Assert.Equal(5, Find("Lift_2").transform.position.y, 3);
+		Assert.Equal(0, Find("Lift_Switch").transform.position.y);
 	}
 
 	[Fact]
 	public void HiddenTriggerTurnsThePathOnceAndFreesTheRoller()
 	{
 		Run("load Level", "wait 0.1");
-		Assert.False(O("Path_Trigger").GetComponent<Renderer>().enabled);
-		Assert.True(O("Roller").GetComponent<Rigidbody2D>().isKinematic);
+		Assert.False(Find("Path_Trigger").GetComponent<Renderer>().enabled);
+		Assert.True(Find("Roller").GetComponent<Rigidbody2D>().isKinematic);
 		Run("touch Path_Trigger coll_rear_wheel", "touch Path_Trigger coll_front_wheel", "wait 1.1");
-		Assert.Equal(90, O("Path").transform.eulerAngles.z, 3);
-		O("Path").transform.rotation = Quaternion.identity;
+		Assert.Equal(90, Find("Path").transform.eulerAngles.z, 3);
+		Find("Path").transform.rotation = Quaternion.identity;
 		Run("touch Path_Trigger coll_front_wheel", "wait 1.1");
-		Assert.Equal(0, O("Path").transform.eulerAngles.z);
+		Assert.Equal(0, Find("Path").transform.eulerAngles.z);
 		Run("touch Roller_Trigger coll_rear_wheel");
-		Assert.False(O("Roller").GetComponent<Rigidbody2D>().isKinematic || O("Roller_Trigger").GetComponent<BoxCollider2D>().enabled);
+		Assert.False(Find("Roller").GetComponent<Rigidbody2D>().isKinematic || Find("Roller_Trigger").GetComponent<BoxCollider2D>().enabled);
 	}
 }
