@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Host;
 
 // The scripts keep static state: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -35,11 +36,6 @@ public class ScriptTests
 		Run(saved);
 		BS_Menu.isFromNextscene = true;
 		Run("load Menu", "wait 0.1");
-	}
-
-	static GameObject Find(string name)
-	{
-		return Host.Find(name);
 	}
 
 	static bool Shown(string name)
